@@ -38,8 +38,8 @@ public class BaseUI : MonoBehaviour {
             Singleton<GameController>.Instance.soundController.ButtonClick();
         }
         Time.timeScale = 1;
-        // Resuming only removes this panel; the scene keeps running.
-        Destroy(gameObject);
+        // Resuming only hides this panel, so the pause button can show it again.
+        gameObject.SetActive(false);
     }
 
     public void AdsCalling()

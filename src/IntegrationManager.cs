@@ -105,7 +105,6 @@ public class IntegrationManager : MonoBehaviour {
 
 		if(hasInappPurchases){
 			UM_InAppPurchaseManager.Client.Connect();
-			UM_InAppPurchaseManager.Client.OnPurchaseFinished += OnPurchaseFlowFinishedAction;
 		}
 
 		if (hasChartboostAds) {
@@ -528,6 +527,14 @@ public class IntegrationManager : MonoBehaviour {
 
 		Chartboost.cacheRewardedVideo(CBLocation.Default);
 
+		if(_reward == "Cash")
+		{
+			Constants.SetTotalCash(_value);
+			GameObject cash = GameObject.Find("Cash");
+			if(cash)
+				cash.GetComponent<Text>().text = Constants.GetTotalCash().ToString();
+		}
+
 		AddLog(string.Format("didCompleteRewardedVideo: reward {0} at location {1}", reward, location));
 	}
 
@@ -738,6 +745,8 @@ public class IntegrationManager : MonoBehaviour {
 		
 		if (Heyzap.HZIncentivizedAd.IsAvailable()) {
 			
+			_value = valueOfReward;
+			_reward = typeOfReward;
 			Heyzap.HZIncentivizedAd.AdDisplayListener listener = delegate(string adState, string adTag) {
 				if( adState.Equals("incentivized_result_complete") )
 				{
@@ -754,6 +763,7 @@ public class IntegrationManager : MonoBehaviour {
 				
 			};
 			Heyzap.HZIncentivizedAd.SetDisplayListener(listener);
+			Heyzap.HZIncentivizedAd.Show();
 		}
 		else {
 			print("Show unity Rewarded Video Instead of heyzap");
@@ -789,6 +799,7 @@ public class IntegrationManager : MonoBehaviour {
 
 			};
 			Heyzap.HZIncentivizedAd.SetDisplayListener(listener);
+			Heyzap.HZIncentivizedAd.Show();
 		}
 	    else
  {
@@ -1483,9 +1494,9 @@ public class IntegrationManager : MonoBehaviour {
 			newpopup.name = "MyPopup";
 			newpopup.transform.SetParent(CanvasObj.transform, false );
 			string description = "App was laucnhed with notification id: " + notificationid.ToString()+ 
-				" has reward?: " + notificationmanager[notificationid].isRewarded.ToString() + 
-					" type of reward: " + notificationmanager[notificationid].TypeOfReward.ToString() + 
-					" has value: "  + notificationmanager[notificationid].ValueRewards.ToString() +
+				" has reward?: " + notificationmanager[notificationid - 1].isRewarded.ToString() + 
+					" type of reward: " + notificationmanager[notificationid - 1].TypeOfReward.ToString() + 
+					" has value: "  + notificationmanager[notificationid - 1].ValueRewards.ToString() +
 					" (Local Notifications)";
 			
 		    newpopup.GetComponent<GenericPopUp>().setPopUp("Notification ", description, "OK", "ok");
