@@ -19,17 +19,20 @@ public class UM_PurchaseResult {
 public class UM_InAppPurchaseManager {
 	static UM_InAppPurchaseManager client;
 	public static UM_InAppPurchaseManager Client { get { if (client == null) client = new UM_InAppPurchaseManager(); return client; } }
+	readonly HashSet<string> purchased = new HashSet<string>();
 	public bool IsConnected { get; private set; }
 	public event Action<UM_PurchaseResult> OnPurchaseFinished;
 
 	public void Connect() { IsConnected = true; Debug.Log("Billing connected"); }
-	public bool IsProductPurchased(string productId) { return false; }
+	// Only a paid purchase, which a test's own call makes, counts as bought.
+	public bool IsProductPurchased(string productId) { return purchased.Contains(productId); }
 	public void Purchase(string productId) { Finish(productId, false); }
 
 	// For tests only: ends a purchase of productId as paid.
 	public void FinishPurchasePaid(string productId) { Finish(productId, true); }
 
 	void Finish(string productId, bool paid) {
+		if (paid) purchased.Add(productId);
 		Debug.Log("Billing purchase: " + productId + (paid ? " (paid)" : " (unpaid)"));
 		UM_PurchaseResult result = new UM_PurchaseResult { isSuccess = paid, product = new UM_PurchaseResult.Product { id = productId } };
 		if (OnPurchaseFinished != null) OnPurchaseFinished(result);
