@@ -44,13 +44,11 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool loop;
-		public float volume = 1f;
 		public bool isPlaying { get; private set; }
 
 		public void Play() { isPlaying = true; Debug.Log("Audio " + (clip == null ? "" : clip.name)); }
 		public void Stop() { isPlaying = false; }
 		public void PlayOneShot(AudioClip oneShot) { Debug.Log("Audio " + (oneShot == null ? "" : oneShot.name)); }
-		public void PlayOneShot(AudioClip oneShot, float volumeScale) { PlayOneShot(oneShot); }
 	}
 }
 

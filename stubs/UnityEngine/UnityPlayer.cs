@@ -388,7 +388,6 @@ namespace UnityEngine
 				else if (endOfFrame) ready = false;
 				else if (w is WaitForSeconds) ready = Time.time >= co.resumeAt;
 				else if (w is AsyncOperation) ready = ((AsyncOperation)w).isDone;
-				else if (w is Coroutine) ready = ((Coroutine)w).done;
 				else ready = Time.frameCount > co.yieldFrame;
 				if (ready) Step(co);
 			}
@@ -405,6 +404,5 @@ namespace UnityEngine
 
 		internal static void Invoke(MonoBehaviour mb, string method, float time) { invocations.Add(new Invocation { owner = mb, method = method, due = Time.time + time }); }
 		internal static void CancelInvoke(MonoBehaviour mb, string method) { invocations.RemoveAll(i => ReferenceEquals(i.owner, mb) && (method == null || i.method == method)); }
-		internal static bool IsInvoking(MonoBehaviour mb, string method) { return invocations.Any(i => ReferenceEquals(i.owner, mb) && i.method == method); }
 	}
 }
