@@ -461,7 +461,7 @@ public class IntegrationManager : MonoBehaviour {
 	public void ShowChartBoost_RewardedVideo ()
 	{
 
-	
+		_reward = null;
 		Chartboost.showRewardedVideo(CBLocation.Default);
 	}
 
@@ -645,6 +645,7 @@ public class IntegrationManager : MonoBehaviour {
 		if (Advertisement.IsReady(UnityAds_zoneID))
 		{
 
+			_reward = null;
 			var options = new ShowOptions { resultCallback = HandleShowResult };
 			Advertisement.Show(UnityAds_zoneID, options);
 		}

@@ -1,6 +1,7 @@
 // Stand-in for the mobile plug-in suite's ad part (UM_AdManager, AdMob settings and rewarded videos) and the
 // GoogleMobileAds.Api banner size: a loaded ad prints a line when shown, is used up and raises its close event.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using GoogleMobileAds.Api;
 
@@ -9,30 +10,19 @@ namespace GoogleMobileAds.Api {
 }
 
 public static class UM_AdManager {
-	static bool interstitialLoaded, loadedPending;
+	static bool interstitialLoaded;
 	static int bannerCount;
-	static UM_AdRunner runner;
 	public static event Action OnInterstitialLoaded, OnInterstitialClosed;
 
 	public static void Init() { }
 	public static void StartInterstitialAd() { }
 	public static void ResetActions() { OnInterstitialLoaded = null; OnInterstitialClosed = null; }
 
-	// The ad is loaded at once; OnInterstitialLoaded is raised one frame later by the runner.
+	// The ad is loaded at once; the network answers OnInterstitialLoaded one frame later.
 	public static void LoadInterstitialAd() {
 		if (interstitialLoaded) return;
-		interstitialLoaded = loadedPending = true;
-		if (runner == null) {
-			GameObject go = new GameObject("UM_AdRunner");
-			UnityEngine.Object.DontDestroyOnLoad(go);
-			runner = go.AddComponent<UM_AdRunner>();
-		}
-	}
-
-	internal static void RaisePendingLoaded() {
-		if (!loadedPending) return;
-		loadedPending = false;
-		if (OnInterstitialLoaded != null) OnInterstitialLoaded();
+		interstitialLoaded = true;
+		UM_Runner.NextFrame(() => { if (OnInterstitialLoaded != null) OnInterstitialLoaded(); });
 	}
 
 	public static void ShowInterstitialAd() {
@@ -47,9 +37,27 @@ public static class UM_AdManager {
 	public static void HideBanner(int id) { Debug.Log("AdMob banner " + id + " hidden"); }
 }
 
-// Hidden object kept across scenes that raises a pending interstitial-loaded event on the next frame.
-class UM_AdRunner : MonoBehaviour {
-	void Update() { UM_AdManager.RaisePendingLoaded(); }
+// Hidden object kept across scenes that runs what the plug-in answers one frame later.
+class UM_Runner : MonoBehaviour {
+	static UM_Runner runner;
+	static List<Action> answers;
+
+	public static void NextFrame(Action answer) {
+		if (runner == null) {
+			GameObject go = new GameObject("UM_Runner");
+			DontDestroyOnLoad(go);
+			runner = go.AddComponent<UM_Runner>();
+		}
+		if (answers == null) answers = new List<Action>();
+		answers.Add(answer);
+	}
+
+	void Update() {
+		if (answers == null) return;
+		Action[] now = answers.ToArray();
+		answers.Clear();
+		foreach (Action answer in now) answer();
+	}
 }
 
 public class GoogleMobileAdSettings {

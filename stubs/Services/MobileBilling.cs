@@ -1,5 +1,6 @@
 // Stand-in for the mobile plug-in suite's billing (UM_InAppPurchaseManager, AndroidInAppPurchaseManager): the store
-// answers unpaid; only a test's FinishPurchasePaid makes a purchase succeed. The inventory holds the host's listings.
+// answers a purchase unpaid on the next frame; only a test's FinishPurchasePaid, called before then, makes it succeed.
+// The inventory holds the host's listings.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -20,16 +21,20 @@ public class UM_InAppPurchaseManager {
 	static UM_InAppPurchaseManager client;
 	public static UM_InAppPurchaseManager Client { get { if (client == null) client = new UM_InAppPurchaseManager(); return client; } }
 	readonly HashSet<string> purchased = new HashSet<string>();
+	readonly List<string> open = new List<string>();
 	public bool IsConnected { get; private set; }
 	public event Action<UM_PurchaseResult> OnPurchaseFinished;
 
 	public void Connect() { IsConnected = true; Debug.Log("Billing connected"); }
 	// Only a paid purchase, which a test's own call makes, counts as bought.
 	public bool IsProductPurchased(string productId) { return purchased.Contains(productId); }
-	public void Purchase(string productId) { Finish(productId, false); }
+	public void Purchase(string productId) {
+		open.Add(productId);
+		UM_Runner.NextFrame(() => { if (open.Remove(productId)) Finish(productId, false); });
+	}
 
-	// For tests only: ends a purchase of productId as paid.
-	public void FinishPurchasePaid(string productId) { Finish(productId, true); }
+	// For tests only: ends the purchase of productId as paid.
+	public void FinishPurchasePaid(string productId) { open.Remove(productId); Finish(productId, true); }
 
 	void Finish(string productId, bool paid) {
 		if (paid) purchased.Add(productId);
