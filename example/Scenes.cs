@@ -340,6 +340,7 @@ public static class Scenes
 			missions.Missions[m] = new Mission { Name = "Mission " + (m + 1), MissionGame = missionGame, Levels = levels,
 				ActiveObjects = Obj("Mission" + (m + 1) + "Active"), DeactiveObjects = Obj("Mission" + (m + 1) + "Deactive") };
 		}
+		missions.Tutorial = true;
 		missions.TutorialLevel = LevelGame("TutorialLevel", null, car, gangster, true);
 	}
 
@@ -454,8 +455,8 @@ public static class Scenes
 		g.Anim = body.AddComponent<Animator>();
 		g.Agent = agent;
 		g.totalHealth = 100;
-		g.Gun = Gun(body);
 		g.MainBody = Obj("Mesh", body).transform;
+		g.Gun = Gun(g.MainBody.gameObject);
 		g.Skin = g.MainBody.gameObject.AddComponent<SkinnedMeshRenderer>();
 		g.Skin.sharedMaterials = new[] { Art("Face"), Art("Hair"), Art("Uniform") };
 		g.Faces = new[] { Art("FaceA"), Art("FaceB") };

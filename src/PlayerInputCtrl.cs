@@ -135,14 +135,14 @@ public class PlayerInputCtrl : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Every call stops running coroutines first; the switch itself only proceeds from the
-	/// Connected state.
+	/// The switch only proceeds from the Connected state, so a press while a switch is still
+	/// connecting leaves that switch running.
 	/// </summary>
 	public void ChangePlayerCTRL(){
 		print ("Change Controller..........");
-		StopAllCoroutines ();
 		if (PlayerState == State.Disconnected)
 			return;
+		StopAllCoroutines ();
 		
 	
 		print ("Change Controller..........");
