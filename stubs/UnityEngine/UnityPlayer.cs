@@ -248,13 +248,16 @@ namespace UnityEngine
 
 		static void DeactivateTree(GameObject go)
 		{
-			foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToList())
-			{
-				StopCoroutines(mb, null);
-				CancelInvoke(mb, null);
-				if (mb.onEnableCalled) { mb.onEnableCalled = false; Call(mb, "OnDisable"); }
-			}
+			foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToList()) Deactivate(mb);
 			foreach (Transform child in go.transform.children.ToList()) DeactivateTree(child.gameObject);
+		}
+
+		// Its coroutines and invokes stop, and OnDisable is called when OnEnable was.
+		static void Deactivate(MonoBehaviour mb)
+		{
+			StopCoroutines(mb, null);
+			CancelInvoke(mb, null);
+			if (mb.onEnableCalled) { mb.onEnableCalled = false; Call(mb, "OnDisable"); }
 		}
 
 		internal static void QueueDestroy(Object obj, float t) { destroys.Add(new Pending { obj = obj, due = Time.time + t }); }
@@ -274,7 +277,6 @@ namespace UnityEngine
 			var go = obj as GameObject;
 			if (go != null)
 			{
-				if (go.activeInHierarchy && !IsAsset(go)) DeactivateTree(go);
 				DestroyTree(go);
 				go.transform.AttachTo(null);
 				return;
@@ -286,9 +288,7 @@ namespace UnityEngine
 				var mb = c as MonoBehaviour;
 				if (mb != null)
 				{
-					StopCoroutines(mb, null);
-					CancelInvoke(mb, null);
-					if (mb.onEnableCalled) { mb.onEnableCalled = false; Call(mb, "OnDisable"); }
+					Deactivate(mb);
 					if (mb.awoken) Call(mb, "OnDestroy");
 				}
 				c.gameObject.components.Remove(c);
@@ -298,10 +298,9 @@ namespace UnityEngine
 
 		static void DestroyTree(GameObject go)
 		{
-			foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>())
+			foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToList())
 			{
-				StopCoroutines(mb, null);
-				CancelInvoke(mb, null);
+				Deactivate(mb);
 				if (mb.awoken) Call(mb, "OnDestroy");
 			}
 			foreach (Transform child in go.transform.children.ToList()) DestroyTree(child.gameObject);
