@@ -61,21 +61,27 @@ public static class Program
 		for (int i = (int)Math.Round(seconds / FrameTime); i > 0; i--) UnityPlayer.Frame(FrameTime);
 	}
 
-	// A press of the button wired to that method on that active object, in one frame.
+	// A press of the button wired to that method, in one frame: the method is looked up on the scripts of that
+	// active object and then of its parents; a button that can't be pressed calls nothing.
 	public static string Click(string objectName, string method, string value = null)
 	{
 		GameObject go = GameObject.Find(objectName);
 		if (go == null) return "no active object " + objectName;
-		foreach (MonoBehaviour script in go.GetComponents<MonoBehaviour>())
-		{
-			MethodInfo m = script.GetType().GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length == (value == null ? 0 : 1));
-			if (m == null) continue;
-			object[] arg = value == null ? new object[0] : new[] { Convert.ChangeType(value, m.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) };
-			try { m.Invoke(script, arg); }
-			catch (TargetInvocationException e) { Debug.LogError(e.InnerException.GetType().Name + ": " + e.InnerException.Message); }
-			UnityPlayer.Frame(FrameTime);
-			return null;
-		}
+		Button button = go.GetComponent<Button>();
+		if (button != null && !button.interactable) return objectName + " can't be pressed";
+		for (Transform t = go.transform; t != null; t = t.parent)
+			foreach (MonoBehaviour script in t.gameObject.GetComponents<MonoBehaviour>())
+			{
+				MethodInfo m = script.GetType().GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length == (value == null ? 0 : 1));
+				if (m == null) continue;
+				object[] arg;
+				try { arg = value == null ? new object[0] : new[] { Convert.ChangeType(value, m.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) }; }
+				catch (Exception) { return "can't turn " + value + " into the " + m.GetParameters()[0].ParameterType.Name + " that " + method + " takes"; }
+				try { m.Invoke(script, arg); }
+				catch (TargetInvocationException e) { Debug.LogError(e.InnerException.GetType().Name + ": " + e.InnerException.Message); }
+				UnityPlayer.Frame(FrameTime);
+				return null;
+			}
 		return "no button for " + method + " on " + objectName;
 	}
 

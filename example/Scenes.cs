@@ -187,6 +187,7 @@ public static class Scenes
 		var daily = Obj("DailyInApp", canvas).AddComponent<CheckDailyInapp>();
 		daily.DailyInapp = DailyPanel(canvas);
 		daily.InApp_Popup = Obj("InAppPopup", daily.DailyInapp);
+		Button("BuyButton", daily.InApp_Popup);
 		daily.daily_Popup = Obj("DailyPopup", daily.DailyInapp, false);
 		top.dailybonus = daily.DailyInapp;
 
@@ -242,10 +243,10 @@ public static class Scenes
 		GameObject canvas = Obj("Canvas");
 		var levels = Obj("LevelUI", canvas).AddComponent<LevelUIController>();
 		levels.stagesArray = new GameObject[4];
-		for (int i = 0; i < 4; i++) levels.stagesArray[i] = Obj("Lock" + (i + 1), Button("Stage" + (i + 1), canvas));
+		for (int i = 0; i < 4; i++) levels.stagesArray[i] = Obj("Lock" + (i + 1), Button("Stage" + (i + 1), levels.gameObject));
 		levels.loadingPanel = Obj("LoadingPanel", canvas, false);
 		levels.StoreUI = Obj("StorePanel", canvas, false);
-		Button("BackButton", canvas);
+		Button("BackButton", levels.gameObject);
 	}
 
 	// ---- GamePlayScene ----
@@ -353,22 +354,27 @@ public static class Scenes
 		return panel;
 	}
 
-	// A level on the ground at height 0, with a start, an end point and one enemy car path.
+	// A level on the ground at height 0, with a start, an end point and, but for the tutorial's gangsters-only
+	// level, one enemy car path.
 	static GameObject LevelGame(string name, GameObject parent, GameObject enemyCar, GameObject gangster, bool tutorial)
 	{
 		GameObject go = Obj(name, parent, false);
 		go.AddComponent<NavMeshAgent>();
 		var level = go.AddComponent<LevelProperties>();
 		level.PlayerVehicle = new LevelProperties.PlayerSetting { Name = "PlayerCar" };
-		level.Vehicle_Enemy_Prefab = enemyCar;
 		level.Fighter_Enemy_Prefab = gangster;
 		level.LevelTime = tutorial ? 300 : 120;
-		GameObject path = Obj("EnemyPath", go);
-		var waypoints = path.AddComponent<RCCAIWaypointsContainer>();
-		foreach (Vector3 p in new[] { new Vector3(30, 0, 30), new Vector3(30, 0, -30), new Vector3(-30, 0, -30), new Vector3(-30, 0, 30) })
-			waypoints.waypoints.Add(Obj("Waypoint", path, p).transform);
-		level.totalEnemyVehicle = 1;
-		level.VehicleEnemies = new[] { new LevelProperties.EnemyVehicles { Name = "EnemyCar", EnemyVehicleType = LevelProperties.EnemyVehicles.EnemyType.EnemyWithGun, spwaningIndex = 1, path = waypoints, initialposition = waypoints.waypoints[1] } };
+		level.VehicleEnemies = new LevelProperties.EnemyVehicles[0];
+		if (!tutorial)
+		{
+			level.Vehicle_Enemy_Prefab = enemyCar;
+			GameObject path = Obj("EnemyPath", go);
+			var waypoints = path.AddComponent<RCCAIWaypointsContainer>();
+			foreach (Vector3 p in new[] { new Vector3(30, 0, 30), new Vector3(30, 0, -30), new Vector3(-30, 0, -30), new Vector3(-30, 0, 30) })
+				waypoints.waypoints.Add(Obj("Waypoint", path, p).transform);
+			level.totalEnemyVehicle = 1;
+			level.VehicleEnemies = new[] { new LevelProperties.EnemyVehicles { Name = "EnemyCar", EnemyVehicleType = LevelProperties.EnemyVehicles.EnemyType.EnemyWithGun, spwaningIndex = 1, path = waypoints, initialposition = waypoints.waypoints[1] } };
+		}
 		level.totalFighters = 2;
 		level.FighterEnemies = new[] {
 			new LevelProperties.EnemyFighters { Name = "BatGangster", EnemyFighterType = LevelProperties.EnemyFighters.EnemyType.Bat, Count = 1 },

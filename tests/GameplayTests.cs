@@ -411,7 +411,7 @@ public class GameplayTests
 		Assert.Null(Find<MoneyPack>());
 		bat.Damage(50);
 		Assert.InRange(Find<MoneyPack>().SpecificCarCash, 50, 199);
-		Assert.Equal("1/3", Label("TargetStatus"));
+		Assert.Equal("1/2", Label("TargetStatus"));
 		Assert.True(Shown("TutorialStep6"));
 		Click("UIManager", "continueTutorial");
 		Wait(1.9f);
