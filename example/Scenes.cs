@@ -11,9 +11,9 @@ public static class Scenes
 	{
 		Application.productName = "Gangster Missions";
 		Application.bundleIdentifier = "com.example.gangstermissions";
-		UnityPlayer.RegisterScene("MainMenuScene", 0, MainMenu, "MainMenu");
+		UnityPlayer.RegisterScene("MainMenuScene", 0, MainMenu);
 		UnityPlayer.RegisterScene("MissionSelection", 1, MissionSelection);
-		UnityPlayer.RegisterScene("GamePlayScene", 2, GamePlay, "PlayScene");
+		UnityPlayer.RegisterScene("GamePlayScene", 2, GamePlay);
 	}
 
 	// ---- Building blocks ----

@@ -1312,6 +1312,9 @@ public class IntegrationManager : MonoBehaviour {
 				else if(result.product.id == "cp_annuity")
 				{
 					Constants.SetTotalCash(100000);
+					// The daily pack starts the daily gifts when their panel is in the scene.
+					if(CheckDailyInapp.Instance != null)
+						CheckDailyInapp.Instance.ShowAfterPurchaseInApp();
 				}
 
 				else if(result.product.id == "remove_ads")

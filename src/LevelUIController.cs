@@ -70,11 +70,11 @@ public class LevelUIController : MonoBehaviour {
 			Resources.UnloadUnusedAssets();
 			break;
 		case 2:
-			Application.LoadLevel("PlayScene");
+			Application.LoadLevel("GamePlayScene");
 			  Resources.UnloadUnusedAssets();
 			break;
 		case 3:
-			Application.LoadLevel ("MainMenu");
+			Application.LoadLevel ("MainMenuScene");
 			  Resources.UnloadUnusedAssets();
 			break;
 

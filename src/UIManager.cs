@@ -263,6 +263,10 @@ public class UIManager : MonoBehaviour
         RateUS_Popup.instance.CheckRateUS();
         // Set before the delayed fade so Update stops the timer during the 2 s wait.
         Singleton<GameController>.Instance.isGameCompleted = true;
+        // The main menu opens mission selection next, and a finished tutorial is not played again.
+        Singleton<GameController>.Instance.cameFromLevelCompleted = 1;
+        if (LevelsDetails.isTutorialLevel)
+            PlayerPrefs.SetString("MyTutorial", "Done");
         StartCoroutine(Fading(LevelComppleteUI_Prefab, 2));
 
     }
@@ -277,6 +281,8 @@ public class UIManager : MonoBehaviour
 
 	public void GameOver()
 	{
+        // Stops the timer so a death before it runs out gives only one game over.
+        IsGameStart = false;
         RateUS_Popup.instance.CheckRateUS();
 
         EndingMsg("Sorry! Get back to mission soon!", "Please! Handle the suspects again!");

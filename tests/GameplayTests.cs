@@ -131,14 +131,23 @@ public class GameplayTests
 		Assert.Equal(1, Count("GameOverPanel(Clone)"));
 		Assert.True(Ad);
 
-		Play();
+		Start("GamePlayScene"); // the tutorial level
+		Click("UIManager", "continueTutorial");
 		ClearLog();
-		Find<UIManager>().GameCompleted(); // reaching the end point; nothing on screen presses it
+		Click("UIManager", "GameCompleted"); // reaching the end point, the scene's event
 		Wait(3);
-		Assert.Equal("00h 01m 59s", Label("Timer"));
+		Assert.Equal("00h 04m 59s", Label("Timer"));
 		Assert.True(Shown("LevelCompletePanel(Clone)"));
 		Assert.True(Shown("RateUsPanel"));
 		Assert.True(Ad);
+		Click("LevelCompletePanel(Clone)", "Home");
+		Wait(0.1f);
+		Assert.True(Shown("MissionSelectionPanel")); // the menu opens mission selection
+		Assert.False(Shown("MainMenuPanel"));
+		Reload(); // and the tutorial is over
+		Assert.Contains("Mission NO : 0 Level NO: 0", Log);
+		Assert.True(Shown("Mission1Level1"));
+		Assert.False(Shown("TutorialLevel"));
 	}
 
 	[Fact]
@@ -360,6 +369,8 @@ public class GameplayTests
 		Assert.False(Shown("Fighter Player"));
 		Wait(1);
 		Assert.True(Shown("GameOverPanel(Clone)"));
+		Wait(120); // the level's time runs out
+		Assert.Equal(1, Count("GameOverPanel(Clone)"));
 	}
 
 	[Fact]

@@ -206,20 +206,25 @@ public class MenuTests
 	public void DailyInAppOffersThePackThenGivesOneGiftADay()
 	{
 		Start();
+		Wait(0.1f);
 		Click("DailyInApp", "OpenDailyInApp");
 		Assert.True(Shown("InAppPopup"));
 		Assert.Equal("$2.49", Label("Price"));
+		Click("BuyButton", "PurchaseConsumable", "cp_annuity");
+		Wait(1.1f);
+		Assert.True(Shown("InAppPopup")); // the store answers unpaid
 
-		Click("DailyInApp", "ShowAfterPurchaseInApp");
+		Find<DailyInAppUiController>().PurchaseConsumable("cp_annuity");
+		UM_InAppPurchaseManager.Client.FinishPurchasePaid("cp_annuity");
 		Wait(1.1f);
 		Assert.True(Shown("DailyPopup"));
 		Assert.False(Shown("InAppPopup"));
 		Assert.True(GameObject.Find("Day1").GetComponent<Button>().interactable);
 		Assert.False(GameObject.Find("Day2").GetComponent<Button>().interactable);
 
-		Click("DailyPanel", "RewardCollected_Day1");
-		Assert.Equal(500, Wallet);
-		Assert.Equal("500", Label("Cash"));
+		Click("Day1", "RewardCollected_Day1");
+		Assert.Equal(100000 + 500, Wallet);
+		Assert.Equal("100500", Label("Cash"));
 		Assert.True(GameObject.Find("Day1").transform.Find("Collected").gameObject.activeSelf);
 		Assert.False(GameObject.Find("Day1").GetComponent<Button>().interactable);
 		Assert.Contains("Audio Coins", Log);
@@ -300,7 +305,8 @@ public class MenuTests
 		Assert.True(Shown("Lock2") && Shown("Lock4"));
 		Assert.False(GameObject.Find("Stage2").GetComponent<Button>().interactable);
 
-		Click("LevelUI", "Play");
+		Assert.Equal("Stage2 can't be pressed", Program.Click("Stage2", "Play"));
+		Click("Stage1", "Play");
 		Assert.Contains("AdMob banner 1 hidden", Log);
 		Assert.True(Shown("LoadingPanel"));
 		Wait(0.2f);

@@ -49,11 +49,10 @@ namespace UnityEngine
 
 		// ---- For the host ----
 
-		/// <summary>Registers a scene's builder under its name, its build index and other names that load it.</summary>
-		public static void RegisterScene(string name, int buildIndex, Action build, params string[] aliases)
+		/// <summary>Registers a scene's builder under its name and its build index.</summary>
+		public static void RegisterScene(string name, int buildIndex, Action build)
 		{
 			scenes.Add(new Scene { name = name, index = buildIndex, build = build });
-			foreach (string alias in aliases) scenes.Add(new Scene { name = alias, index = buildIndex, build = build });
 		}
 
 		/// <summary>Loads a scene at once, as the player does at start.</summary>
