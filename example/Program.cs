@@ -32,6 +32,7 @@ public static class Program
 	/// <summary>Runs one command; returns a line to show when the command could not be carried out.</summary>
 	public static string Run(string command, params string[] args)
 	{
+		float value;
 		switch (command)
 		{
 			case "click": return args.Length < 2 ? "usage: click <object> <method> [value]" : Click(args[0], args[1], args.Length > 2 ? string.Join(" ", args.Skip(2)) : null);
@@ -46,14 +47,22 @@ public static class Program
 			case "stick":
 				var stick = UnityEngine.Object.FindObjectOfType<ETCJoystick>();
 				if (stick == null) return "no joystick on the screen";
-				stick.Touch(float.Parse(args[0], CultureInfo.InvariantCulture));
+				if (!Number(args, out value)) return "usage: stick <value>";
+				stick.Touch(value);
 				return null;
 			case "wait":
-				Wait(float.Parse(args[0], CultureInfo.InvariantCulture));
+				if (!Number(args, out value)) return "usage: wait <seconds>";
+				Wait(value);
 				return null;
 			case "screen": Screen(); return null;
 		}
 		return "unknown command: " + command;
+	}
+
+	static bool Number(string[] args, out float value)
+	{
+		value = 0f;
+		return args.Length > 0 && float.TryParse(args[0], NumberStyles.Float, CultureInfo.InvariantCulture, out value);
 	}
 
 	public static void Wait(float seconds)
