@@ -54,6 +54,8 @@ public class Gangster : MonoBehaviour {
 	public SphereCollider RightFootCollider;
 	public SphereCollider LeftFootCollider;
 	public CapsuleCollider BatCollider;
+	// The running move coroutine, so that stopping it stops that one.
+	private IEnumerator moveRoutine;
 
 	public void setBehaviour(string type)
 	{
@@ -119,7 +121,7 @@ public class Gangster : MonoBehaviour {
 		// hitIndex is randomised but Damage always fires HittingStrings[0].
 		hitIndex = UnityEngine.Random.Range (0 , HittingStrings.Length);
 		
-		StartCoroutine (move ());
+		StartCoroutine (moveRoutine = move ());
 		
 	}
 	
@@ -203,11 +205,14 @@ public class Gangster : MonoBehaviour {
 	
 	void Update () 
 	{
-		// Pressing A toggles the alert state at any time, even before the death check.
+		// A test key for the editor only: pressing A toggles the alert state, even before the death
+		// check.
+#if UNITY_EDITOR
 		if(Input.GetKeyUp(KeyCode.A))
 		{
 			Alerted = !Alerted;
 		}
+#endif
 		
 		if(isDead)
 		{
@@ -259,7 +264,7 @@ public class Gangster : MonoBehaviour {
 				{
 					if(Agent.speed != 0)
 					{
-						StopCoroutine(move());
+						StopCoroutine(moveRoutine);
 						Agent.speed = 0;
 						Agent.Stop();
 					}
@@ -268,7 +273,7 @@ public class Gangster : MonoBehaviour {
 				{
 					if(Agent.speed != runSpeed)
 					{
-						StopCoroutine(move());
+						StopCoroutine(moveRoutine);
 						Agent.speed = runSpeed;
 						Agent.Resume();
 					}
@@ -294,9 +299,9 @@ public class Gangster : MonoBehaviour {
 			}
 			else
 			{
-					// Beyond 30 units the agent runs straight at the target; between 15 and 30 it
-					// runs without firing; under 15 it fires once the current destination is
-					// reached.
+					// Beyond 30 units the agent runs to the points that move picks near the target;
+					// between 15 and 30 it runs straight at the target without firing; under 15 it
+					// fires once the current destination is reached.
 					if(NextDistance < 30)
 					{	
 					
@@ -316,8 +321,8 @@ public class Gangster : MonoBehaviour {
 							  Agent.speed = 0;
 							  Agent.Stop();
 							  
-							  StopCoroutine(move());
-							  StartCoroutine(move());
+							  StopCoroutine(moveRoutine);
+							  StartCoroutine(moveRoutine = move());
 							  
 						      }
                     }
@@ -363,8 +368,8 @@ public class Gangster : MonoBehaviour {
 							 	// the target be chosen once the chase closes in.
 							 	currTarget = Vector3.zero;
 								
-								StopCoroutine(move());
-								StartCoroutine(move());
+								StopCoroutine(moveRoutine);
+								StartCoroutine(moveRoutine = move());
 								
 								Agent.SetDestination (CurrTargetObj.transform.position);
 							}
@@ -402,8 +407,8 @@ public class Gangster : MonoBehaviour {
 							  Agent.speed = 0;
 							  Agent.Stop();
 							  
-							  StopCoroutine(move());
-							  StartCoroutine(move());
+							  StopCoroutine(moveRoutine);
+							  StartCoroutine(moveRoutine = move());
 							  
 						  }
                     }
@@ -435,8 +440,8 @@ public class Gangster : MonoBehaviour {
 							  Agent.speed = 0;
 							  Agent.Stop();
 							  
-							  StopCoroutine(move());
-							  StartCoroutine(move());
+							  StopCoroutine(moveRoutine);
+							  StartCoroutine(moveRoutine = move());
 							  
 						  }
                     }
@@ -478,8 +483,8 @@ public class Gangster : MonoBehaviour {
 					  Agent.speed = 0;
 					  Agent.Stop();
 					  
-					  StopCoroutine(move());
-					  StartCoroutine(move());
+					  StopCoroutine(moveRoutine);
+					  StartCoroutine(moveRoutine = move());
 			  
 					  if(canShoot)
 					  {
@@ -494,7 +499,7 @@ public class Gangster : MonoBehaviour {
 	
 	public void hitMe()
 	{
-		StopCoroutine(move());
+		StopCoroutine(moveRoutine);
 		isNearTo = true;
 		canShoot = true;
 	}
@@ -554,12 +559,13 @@ public class Gangster : MonoBehaviour {
 		{
         path = new NavMeshPath();
         NavMeshHit hit;
+        float radius = walkRadius;
         do
         {
-			Vector3 randomDirection = UnityEngine.Random.insideUnitSphere * walkRadius;
+			Vector3 randomDirection = UnityEngine.Random.insideUnitSphere * radius;
 			if(Alerted && CurrTargetObj != null)
 			{
-				walkRadius = 15;
+				radius = 15;
 				randomDirection += CurrTargetObj.transform.position;
 			}
 			else
@@ -567,10 +573,10 @@ public class Gangster : MonoBehaviour {
 				randomDirection += transform.position;
 			}
         	
-			// SamplePosition searches within walkRadius of the random point on all areas (-1); the
+			// SamplePosition searches within radius of the random point on all areas (-1); the
 			// loop repeats until CalculatePath yields a complete path, yielding a frame each pass
 			// so a failing search spreads over frames.
-			if(NavMesh.SamplePosition (randomDirection , out hit, walkRadius, -1) && NavMesh.CalculatePath(transform.position , hit.position , -1 , path))
+			if(NavMesh.SamplePosition (randomDirection , out hit, radius, -1) && NavMesh.CalculatePath(transform.position , hit.position , -1 , path))
 			{
 				if(hit.position.x == Mathf.Infinity)
 				{
@@ -619,15 +625,15 @@ public class Gangster : MonoBehaviour {
     }
     
 	/// <summary>
-	/// Damage only lowers health while alive, but the death check below still runs after death;
-	/// health must drop strictly below zero, so exactly 0 leaves the enemy alive.
+	/// Damage is ignored once dead; health at or below zero kills the enemy.
 	/// </summary>
 	public void Damage(float dmg)
 	{
-		if(!isDead)
+		if(isDead)
+			return;
 		totalHealth -= dmg;
 		
-		if(totalHealth < 0)
+		if(totalHealth <= 0)
 		{
 			totalHealth = 0;
 			isDead = true;
@@ -661,7 +667,7 @@ public class Gangster : MonoBehaviour {
 	/// </summary>
 	public void EnemyDead()
 	{
-			StopCoroutine(move());	
+			StopCoroutine(moveRoutine);	
 			Agent.acceleration = 60f;
 			Agent.speed = 0;
 			Agent.Stop ();

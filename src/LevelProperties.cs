@@ -146,9 +146,12 @@ public class LevelProperties : MonoBehaviour
         manager = FindObjectOfType<UIManager>();
         manager.setLevel(this);
         Spawner = GetComponent<NavMeshAgent>();
-        // The player car is spawned before the NavMeshAgent check, so it appears even on objects
+        // The player is started before the NavMeshAgent check, so it appears even on objects
         // with no agent.
-        startVehicle();
+        if (StartingControls == MyTypeOfPlayer.Fighter)
+            startFighter();
+        else
+            startVehicle();
         StopAllCoroutines();
         // Without a NavMeshAgent no enemies are spawned here; fighters also need it later because
         // Spwan calls CalculatePath on it.
@@ -176,8 +179,10 @@ public class LevelProperties : MonoBehaviour
     {
         path = new NavMeshPath();
         int count_outer = 0;
-        // Works on a copy so totalFighters stays intact for getTotalEnemies.
+        // Works on copies so totalFighters stays intact for getTotalEnemies and each call spawns
+        // the configured counts.
         int tFighters = totalFighters;
+        int[] counts = System.Array.ConvertAll(FighterEnemies, f => f.Count);
         // One fighter spawns per valid spot; entries are used in array order and count_outer moves
         // on only when an entry's Count reaches zero.
         while (tFighters > 0)
@@ -203,7 +208,7 @@ public class LevelProperties : MonoBehaviour
 
             // An entry with Count already zero or below never advances count_outer, so with
             // fighters still owed this loop keeps searching and never ends.
-            if (FighterEnemies[count_outer].Count > 0)
+            if (counts[count_outer] > 0)
             {
 
                 //Spawn Now
@@ -245,11 +250,9 @@ public class LevelProperties : MonoBehaviour
                     MyEnemy.GetComponentInChildren<Gangster>().setBehaviour("Rifle");
                 }
 
-                // This decrements the serialized Count itself, so a second call to
-                // spawnFightersNow sees only what is left from the first run.
-                FighterEnemies[count_outer].Count--;
+                counts[count_outer]--;
                 tFighters--;
-                if (FighterEnemies[count_outer].Count <= 0)
+                if (counts[count_outer] <= 0)
                 {
                     count_outer++;
                 }

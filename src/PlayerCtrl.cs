@@ -65,8 +65,7 @@ public class PlayerCtrl : MonoBehaviour
     #region Damage
 
     /// <summary>
-    /// Health starts at 100; death fires only when it drops below 0, so a hit that lands exactly on
-    /// 0 leaves the player alive.
+    /// Health starts at 100; death fires once, when it drops to 0 or below.
     /// </summary>
     public void Damage(float dmg)
     {
@@ -75,9 +74,7 @@ public class PlayerCtrl : MonoBehaviour
             totalHealth = totalHealth - dmg;
         }
 
-        // This test is not behind isDead; once dead, health stays at 0 and the branch is not taken
-        // again.
-        if (totalHealth < 0 )
+        if (!isDead && totalHealth <= 0 )
         {
             totalHealth = 0;
             //Let him die

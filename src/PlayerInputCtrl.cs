@@ -404,7 +404,7 @@ public class PlayerInputCtrl : MonoBehaviour {
 				if (CGPleasewait.alpha < 0.1f) {
 					CGPleasewait.blocksRaycasts = false;
 					CGPleasewait.alpha = 0f;
-					PleaseWait = true;
+					PleaseWait = false;
 				}
 				
 			}

@@ -71,6 +71,17 @@ public class GameplayTests
 		Assert.True(rcc.enabled);
 		Assert.False(rcc.useAccelerometerForSteer); // the saved buttons scheme
 		Assert.Equal(0.01f, rcc.gyroTiltMultiplier);
+
+		Singleton<GameController>.Instance.SelectedMission = 3; // no level starts by itself
+		Reload();
+		Mission mission = Find<MissionHandler>().Missions[0]; // a level that starts on foot
+		mission.Levels[0].LevelGame.GetComponent<LevelProperties>().StartingControls = LevelProperties.MyTypeOfPlayer.Fighter;
+		mission.MissionGame.SetActive(true);
+		mission.Levels[0].LevelGame.SetActive(true);
+		Wait(0.5f);
+		Assert.Equal(new Vector3(2, 0, -10), Find<PlayerCtrl>().transform.position); // at the level's fighter spawn point
+		Assert.True(Shown("FighterUI"));
+		Assert.False(Shown("PlayerCar") || Shown("CarPickButton"));
 	}
 
 	[Fact]
@@ -90,6 +101,9 @@ public class GameplayTests
 			Assert.False(g.Alerted);
 			Assert.Equal("PlayerCar", g.CurrTargetObj.name);
 		}
+		Find<LevelProperties>().spawnFightersNow(); // the scene's event fires again
+		Wait(1);
+		Assert.Equal(4, Gangsters.Length);
 
 		Start("GamePlayScene");
 		Click("UIManager", "continueTutorial");
@@ -381,7 +395,7 @@ public class GameplayTests
 		Click("PlayerInput", "ChangePlayerCTRL");
 		PlayerCtrl f = Find<PlayerCtrl>();
 		var bar = f.GetComponent<EnemyLocator>().HealthBar;
-		Vector3 start = f.transform.position + new Vector3(0, 0, 30);
+		Vector3 start = f.transform.position + new Vector3(0, 0, 25);
 		Gangster g = Enemy("Pistol", start);
 		g.ChangeAimTarget("Player");
 		Assert.Contains(g.Skin.sharedMaterials[0], g.Faces);
@@ -393,12 +407,20 @@ public class GameplayTests
 		Assert.Equal(1f, g.Anim.GetFloat("CombatType"));
 		Assert.True(bar.fillAmount == 1 && !g.Alerted);
 		g.getAlerted();
-		Wait(20);
+		for (int i = 0; i < 30; i++) // between 15 and 30 units it runs straight at the fighter
+		{
+			Wait(Program.FrameTime);
+			Assert.InRange(g.NextDistance, 15, 30);
+			Assert.Equal(new Vector3(f.transform.position.x, 0, f.transform.position.z), g.Agent.destination);
+		}
+		Wait(19);
 		Assert.InRange(g.NextDistance, 0, 15);
 		Assert.True(!bar || bar.fillAmount < 1); // shot (or dead)
 
 		Gangster near = Enemy("Normal", new Vector3(1.5f, 0, -10)); // against the car
 		Wait(0.1f);
+		Assert.True(near.Alerted);
+		Key(KeyCode.A);
 		Assert.True(near.Alerted);
 	}
 
@@ -464,7 +486,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void ExactlyZeroHealthLeavesFighterAndGangsterAliveAndBelowZeroKillsOnce()
+	public void ExactlyZeroHealthKillsFighterAndGangsterOnce()
 	{
 		Play();
 		Click("PlayerInput", "ChangePlayerCTRL");
@@ -472,15 +494,9 @@ public class GameplayTests
 		Gangster g = Enemy("Normal", new Vector3(0, 0, 10));
 		f.Damage(100);
 		g.Damage(100);
-		Wait(3);
-		Assert.True(f && g);
-		Assert.Equal(0f, Bar(f));
-		Assert.Equal(0f, Bar(g));
-		Assert.False(Shown("EndMessage"));
-		Assert.Null(Find<MoneyPack>());
+		Assert.Equal("Sorry! Get back to mission soon!", Label("EndingMsg"));
+		Assert.Equal("1/3", Label("TargetStatus"));
 		f.Damage(1);
-		f.Damage(1);
-		g.Damage(1);
 		g.Damage(1);
 		Assert.Equal("1/3", Label("TargetStatus"));
 		Assert.Single(Object.FindObjectsOfType<MoneyPack>());
