@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 public class CheckDailyInapp : MonoBehaviour
 {
@@ -19,7 +20,8 @@ public class CheckDailyInapp : MonoBehaviour
 			Instance = this;
 
 		// Local time is saved and compared, so a clock or timezone change shifts when the next
-		// daily reward unlocks.
+		// daily reward unlocks; it is saved and read in the invariant culture, so a language or
+		// region change between runs reads it the same.
 		System.DateTime currentDate = System.DateTime.Now;
 
 		// The daily cycle runs only while "dailyInApp" is 1, which a purchase sets and the seventh
@@ -29,7 +31,7 @@ public class CheckDailyInapp : MonoBehaviour
 
 				print ("user has login first time in InApp");
 				//save current time
-				PlayerPrefs.SetString ("LoginDayTime", currentDate.ToString ());
+				PlayerPrefs.SetString ("LoginDayTime", currentDate.ToString (CultureInfo.InvariantCulture));
 
 				//give reward
 				print ("use is login first time . give reward -in InApp");
@@ -42,10 +44,8 @@ public class CheckDailyInapp : MonoBehaviour
 				
 			} else {
 				//check date is greater than 24 hours
-				print ("pprevious time is :  " + Convert.ToDateTime (PlayerPrefs.GetString ("LoginDayTime")));
-				// The saved string is parsed back with the current culture; a culture change
-				// between runs can make this throw.
-				TimeSpan tempTime = currentDate - Convert.ToDateTime (PlayerPrefs.GetString ("LoginDayTime"));
+				print ("pprevious time is :  " + Convert.ToDateTime (PlayerPrefs.GetString ("LoginDayTime"), CultureInfo.InvariantCulture));
+				TimeSpan tempTime = currentDate - Convert.ToDateTime (PlayerPrefs.GetString ("LoginDayTime"), CultureInfo.InvariantCulture);
 				print ("time difference is -in InApp: " + tempTime.Hours + " dfsd" + tempTime.TotalHours + "days : " + tempTime.TotalDays);
 				// TotalDays > 1 is the same as TotalHours > 24, so either one alone gives the same
 				// result.
@@ -136,7 +136,7 @@ public class CheckDailyInapp : MonoBehaviour
 	public void ResetTime ()
 	{
 		System.DateTime currentDate = System.DateTime.Now;
-		PlayerPrefs.SetString ("LoginDayTime", currentDate.ToString ());
+		PlayerPrefs.SetString ("LoginDayTime", currentDate.ToString (CultureInfo.InvariantCulture));
 	}
 
 	/// <summary>

@@ -68,7 +68,7 @@ public class FreeCashPanel : MonoBehaviour
 	
 	public void VideoRewards ()
 	{
-		IntegrationManager.Instance.ShowUnityAds_RewardedVideo("Cash",100);
+		IntegrationManager.Instance.ShowUnityAds_RewardedVideo("Cash",videoReward);
 	}
 
 	public void CollectTimerReward ()
@@ -76,18 +76,19 @@ public class FreeCashPanel : MonoBehaviour
 		if (canCollectReward) {
 		
 			if (RewardType == rewards.Cash) {
-				// Both reward types add cash; TimerReward is not used for the amount.
-				Constants.SetTotalCash (100);
+				// Both reward types add TimerReward as cash.
+				Constants.SetTotalCash (TimerReward);
 				topBarUI.TotalCashUI ();
 			} else
 			if (RewardType == rewards.Gold) {
-				Constants.SetTotalCash (100);
+				Constants.SetTotalCash (TimerReward);
 				topBarUI.TotalCashUI ();
 			}
 
 			canCollectReward = false;
-			// Restarts the full countdown, 1800 seconds by default.
+			// Restarts the full countdown, 1800 seconds by default, from now.
 			PlayerPrefs.SetFloat ("RewardTimer", TimeInSecondsToRewardAfter);
+			PlayerPrefs.SetString ("LastGameTime", System.DateTime.Now.ToBinary ().ToString ());
 			rewardTime = PlayerPrefs.GetFloat ("RewardTimer");
 
 			OpenPanel ("TimerRewardPanel_No_Timer");
@@ -109,11 +110,10 @@ public class FreeCashPanel : MonoBehaviour
 			anim = GetComponentInChildren<Animator> ();
 		}
 
-		// First run: the reward is available at once and the timer is pre-stored for after
-		// collection.
+		// First run: the reward is available at once, and stays so until it is collected.
 		if (!PlayerPrefs.HasKey ("RewardTimer")) {
 
-			PlayerPrefs.SetFloat ("RewardTimer", TimeInSecondsToRewardAfter);
+			PlayerPrefs.SetFloat ("RewardTimer", 0);
 			canCollectReward = true;
 			rewardTime = 0;
 			FreeCashTimeTxt.text = "Collect!\n" + TimerReward.ToString () + " " + RewardType.ToString();
@@ -142,8 +142,8 @@ public class FreeCashPanel : MonoBehaviour
 		
 		}
 
-		// Written only if absent; later saves happen when the main panel closes with the timer
-		// running.
+		// Written only if absent; later saves happen when the timer reward is collected and when
+		// the main panel closes with the timer running.
 		if (!PlayerPrefs.HasKey ("LastGameTime")) {
 			PlayerPrefs.SetString ("LastGameTime", System.DateTime.Now.ToBinary ().ToString ());
 		}
@@ -280,7 +280,10 @@ public class FreeCashPanel : MonoBehaviour
 	
 	private void setTitleMessage (PanelSystem CurrentPanel, string TitleMessage)
 	{
-		StartCoroutine (CurrentPanel.typeMessage (TitleMessage));
+		// A message still being typed on this panel stops first.
+		if (CurrentPanel.typing != null)
+			StopCoroutine (CurrentPanel.typing);
+		StartCoroutine (CurrentPanel.typing = CurrentPanel.typeMessage (TitleMessage));
 	}
 	
 
@@ -293,6 +296,9 @@ public class FreeCashPanel : MonoBehaviour
 		public	Text	TitleMsg;
 	
 		public	float	msgSpeed = 0.2f;
+
+		[NonSerialized]
+		public	IEnumerator	typing;
 
 
 	

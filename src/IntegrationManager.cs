@@ -183,7 +183,6 @@ public class IntegrationManager : MonoBehaviour {
 
 	public void RewardedLoaded() {
 	
-		AndroidAdMobController.Instance.LoadRewardedVideo();
 	}
 
 	public void RewardedClosed() {

@@ -141,7 +141,7 @@ public class MainMenuUiController : MonoBehaviour
                 Singleton<GameController>.Instance.soundController.GetComponent<Fading>().enabled = false;
                 SpinUI.SetActive(true);
                 uiHandler.backSpin.SetActive(true);
-                IntegrationManager.Instance.UpdateAnalytics("Play B\tutton", "Click", "True", 1);
+                IntegrationManager.Instance.UpdateAnalytics("Spin Button", "Click", "True", 1);
 
                 break;
             case 7:

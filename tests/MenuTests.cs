@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -200,6 +201,10 @@ public class MenuTests
 		Assert.Equal("Collect!\n100 Cash", Label("FreeCashTime"));
 		Click("FreeCashPanel(Clone)", "CollectTimerReward");
 		Assert.Equal(200, Wallet);
+		Application.LoadLevel("MainMenuScene"); // quit without closing the panel
+		Wait(0.1f);
+		OpenFreeCash();
+		Assert.StartsWith("Collect In:\n00h 29m", Label("FreeCashTime"));
 	}
 
 	[Fact]
@@ -229,11 +234,24 @@ public class MenuTests
 		Assert.False(GameObject.Find("Day1").GetComponent<Button>().interactable);
 		Assert.Contains("Audio Coins", Log);
 		Assert.Equal(1, PlayerPrefs.GetInt("CurrentInAppCollected"));
+
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		try
+		{
+			RestartDaysLater(25);
+			CultureInfo.CurrentCulture = new CultureInfo("ar-SA");
+			Click("Day2", "RewardCollected_Day2");
+			CultureInfo.CurrentCulture = new CultureInfo("en-US"); // the device's language changes
+			Application.LoadLevel("MainMenuScene");
+			Wait(1.2f);
+			Assert.DoesNotContain("Exception", Log);
+		}
+		finally { CultureInfo.CurrentCulture = culture; }
 	}
 
 	static void RestartDaysLater(double hours)
 	{
-		PlayerPrefs.SetString("LoginDayTime", DateTime.Now.AddHours(-hours).ToString());
+		PlayerPrefs.SetString("LoginDayTime", DateTime.Now.AddHours(-hours).ToString(CultureInfo.InvariantCulture));
 		Application.LoadLevel("MainMenuScene");
 		Wait(1.2f);
 	}
