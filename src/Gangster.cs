@@ -10,8 +10,8 @@ public class Gangster : MonoBehaviour {
 	public Transform MainBody;
 	public enum e {Normal , Fighter , Shooter};
 	public enum b {RunAway , StreetFighting , StreetShooting};
-	public enum w {Normal, Bat , Pistol , Rifle}
-	public w GansgterWeapon;
+	public enum Weapon {Normal, Bat , Pistol , Rifle}
+	public Weapon GansgterWeapon;
 	public bool CombatMode;
 	public bool Alerted;
 	public NavMeshAgent Agent;
@@ -62,13 +62,13 @@ public class Gangster : MonoBehaviour {
 		
 		// Unknown strings leave the weapon unchanged and still start the enemy.
 		if(type .Equals("Normal"))
-			GansgterWeapon = w.Normal ;
+			GansgterWeapon = Weapon.Normal ;
 		else if(type .Equals("Bat"))
-			GansgterWeapon = w.Bat;
+			GansgterWeapon = Weapon.Bat;
 		else if(type .Equals("Pistol"))
-			GansgterWeapon = w.Pistol;
+			GansgterWeapon = Weapon.Pistol;
 		else if(type .Equals("Rifle"))
-			GansgterWeapon = w.Rifle;
+			GansgterWeapon = Weapon.Rifle;
 				
 		StartEnemy();
 	}
@@ -83,23 +83,23 @@ public class Gangster : MonoBehaviour {
 			
 		// Unarmed uses animation set 0 and weapon slot 10; the bat shares animation set 0 with
 		// slot 0, and pistol and rifle use matching indices 1 and 2.
-		if((int)GansgterWeapon == 0)
+		if(GansgterWeapon == Weapon.Normal)
 		{
 			SwitchMyWeapon(0,10);
 			CombatMode = false;
 			
 		}
-		else if(GansgterWeapon == w.Bat )
+		else if(GansgterWeapon == Weapon.Bat )
 		{
 			SwitchMyWeapon(0,0);
 			CombatMode = true;
 		}
-		else if(GansgterWeapon == w.Pistol)
+		else if(GansgterWeapon == Weapon.Pistol)
 		{
 			SwitchMyWeapon(1,1);
 			CombatMode = true;
 		}
-		else if(GansgterWeapon == w.Rifle)
+		else if(GansgterWeapon == Weapon.Rifle)
 		{
 			SwitchMyWeapon(2,2);
 			CombatMode = true;
@@ -248,7 +248,7 @@ public class Gangster : MonoBehaviour {
 			meleSpeed = Mathf.MoveTowards (meleSpeed , 1 , Time.deltaTime * 2);
         	NextDistance = Vector3.Distance(transform.position , CurrTargetObj.transform.position);
 	
-			if(GansgterWeapon == w.Bat)
+			if(GansgterWeapon == Weapon.Bat)
 			{
 				// SetDestination is reissued only when the target has moved, to avoid recomputing
 				// the path every frame.
@@ -510,7 +510,7 @@ public class Gangster : MonoBehaviour {
 		// the enemy.
 		if(coll.gameObject.tag.Equals("Player") || coll.gameObject.tag.Equals("FighterPlayer")  )
 		{
-			if(GansgterWeapon == w.Bat)
+			if(GansgterWeapon == Weapon.Bat)
 			{
 				print(coll.gameObject .name + " Enemy ENTER");
 				hitMe();
@@ -526,7 +526,7 @@ public class Gangster : MonoBehaviour {
 	{
 		if(coll.gameObject.tag.Equals("Player")|| coll.gameObject.tag.Equals("FighterPlayer")  )
 		{
-			if(GansgterWeapon == w.Bat)
+			if(GansgterWeapon == Weapon.Bat)
 			{
 				print(coll.gameObject .name + " Enemy EXIT");
 				followMe();
@@ -573,10 +573,10 @@ public class Gangster : MonoBehaviour {
 				randomDirection += transform.position;
 			}
         	
-			// SamplePosition searches within radius of the random point on all areas (-1); the
+			// SamplePosition searches within radius of the random point on all areas; the
 			// loop repeats until CalculatePath yields a complete path, yielding a frame each pass
 			// so a failing search spreads over frames.
-			if(NavMesh.SamplePosition (randomDirection , out hit, radius, -1) && NavMesh.CalculatePath(transform.position , hit.position , -1 , path))
+			if(NavMesh.SamplePosition (randomDirection , out hit, radius, NavMesh.AllAreas) && NavMesh.CalculatePath(transform.position , hit.position , NavMesh.AllAreas , path))
 			{
 				if(hit.position.x == Mathf.Infinity)
 				{
@@ -598,7 +598,7 @@ public class Gangster : MonoBehaviour {
 			// Only armed gangsters that have reached a firing spot (activateShoot) keep shooting
 			// for shootTime seconds before moving on; others pause 0.1 s when alerted or stayTime
 			// seconds when wandering.
-			if(GansgterWeapon != w.Normal && activateShoot == true && CurrTargetObj != null)
+			if(GansgterWeapon != Weapon.Normal && activateShoot == true && CurrTargetObj != null)
 			{
 				canShoot = true;
 				
