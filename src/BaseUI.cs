@@ -9,9 +9,9 @@ public class BaseUI : MonoBehaviour {
     
     public void Replay()
     {
-        if (Constants.isSoundOn() && Singleton<GameController>.Instance.soundController != null)
+        if (Constants.isSoundOn() && GameController.Instance.soundController != null)
         {
-            Singleton<GameController>.Instance.soundController.ButtonClick();
+            GameController.Instance.soundController.ButtonClick();
         }
         // Must come before loading, since timeScale survives scene loads and the new scene would
         // otherwise start frozen.
@@ -22,9 +22,9 @@ public class BaseUI : MonoBehaviour {
     }
     public void Home()
     {
-        if (Constants.isSoundOn() && Singleton<GameController>.Instance.soundController != null)
+        if (Constants.isSoundOn() && GameController.Instance.soundController != null)
         {
-            Singleton<GameController>.Instance.soundController.ButtonClick();
+            GameController.Instance.soundController.ButtonClick();
         }
         Time.timeScale = 1;
         IntegrationManager.Instance.HomeButton();
@@ -33,9 +33,9 @@ public class BaseUI : MonoBehaviour {
 
     public void Resume()
     {
-        if (Constants.isSoundOn() && Singleton<GameController>.Instance.soundController != null)
+        if (Constants.isSoundOn() && GameController.Instance.soundController != null)
         {
-            Singleton<GameController>.Instance.soundController.ButtonClick();
+            GameController.Instance.soundController.ButtonClick();
         }
         Time.timeScale = 1;
         // Resuming only hides this panel, so the pause button can show it again.

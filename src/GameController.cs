@@ -18,9 +18,9 @@ public class GameController : Singleton<GameController>
     public void MissionUnLock()
     {
         // Storing 0 under the mission key marks it unlocked; only missions 1 and 2 are handled.
-        if (Singleton<GameController>.Instance.SelectedMission == 1)
+        if (Instance.SelectedMission == 1)
             PlayerPrefs.SetInt("Mission_1", 0);
-        else if (Singleton<GameController>.Instance.SelectedMission == 2)
+        else if (Instance.SelectedMission == 2)
             PlayerPrefs.SetInt("Mission_2", 0);
         
     }

@@ -47,10 +47,10 @@ public class LevelUIController : MonoBehaviour {
 
 	public void Play()
 	{
-		GameObject gameObject1 = GameObject.FindGameObjectWithTag("Admob");
-		if(gameObject1 != null)
+		GameObject admob = GameObject.FindGameObjectWithTag("Admob");
+		if(admob != null)
 		{
-			gameObject1.SendMessage("HideBanner");
+			admob.SendMessage("HideBanner");
 		}
 		StartCoroutine(waitforSound(2));
 		loadingPanel.SetActive(true);
@@ -58,8 +58,8 @@ public class LevelUIController : MonoBehaviour {
 	}
 	IEnumerator waitforSound(int id)
 	{
-		if (Constants.isSoundOn() && Singleton<GameController>.Instance.soundController != null) {
-			Singleton<GameController>.Instance.soundController.ButtonClick ();
+		if (Constants.isSoundOn() && GameController.Instance.soundController != null) {
+			GameController.Instance.soundController.ButtonClick ();
 		}
 
 		// The short wait lets the click sound start before the scene change.

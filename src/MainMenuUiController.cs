@@ -24,13 +24,13 @@ public class MainMenuUiController : MonoBehaviour
         uiHandler = FindObjectOfType<UIHandler>();
        
         IntegrationManager.Instance.ShowBanner();
-        Singleton<GameController>.Instance.soundController.PlayMainMenuMusic();
+        GameController.Instance.soundController.PlayMainMenuMusic();
 
         IntegrationManager.Instance.UpdateAnalytics("Main Menu Screen");
 
         // 1 means the player came back from a completed mission, so mission selection opens
         // directly.
-        if (Singleton<GameController>.Instance.cameFromLevelCompleted == 1)
+        if (GameController.Instance.cameFromLevelCompleted == 1)
         {
             uiHandler.mainMenuPanel.SetActive(false);
             uiHandler.missionSelectionPanel.SetActive(true);
@@ -87,9 +87,9 @@ public class MainMenuUiController : MonoBehaviour
     IEnumerator waitforSound(int id)
     {
 
-        if (Singleton<GameController>.Instance.soundController != null)
+        if (GameController.Instance.soundController != null)
         {
-            Singleton<GameController>.Instance.soundController.ButtonClick();
+            GameController.Instance.soundController.ButtonClick();
         }
         yield return new WaitForSeconds(0.2f);
         switch (id)
@@ -99,9 +99,9 @@ public class MainMenuUiController : MonoBehaviour
                 // mission selection.
                 if (PlayerPrefs.GetString("MyTutorial") == "None" || !PlayerPrefs.HasKey("MyTutorial"))
                 {
-                    if (Singleton<GameController>.Instance.soundController != null)
+                    if (GameController.Instance.soundController != null)
                     {
-                        Singleton<GameController>.Instance.soundController.StopMusic();
+                        GameController.Instance.soundController.StopMusic();
                     }
                     loadingUI.SetActive(true);
 					 // Loaded asynchronously so progressSlider can follow ap.progress during
@@ -117,13 +117,13 @@ public class MainMenuUiController : MonoBehaviour
 
                     // Each branch below fades in, waits the reported fade time, then disables
                     // Fading and shows the target panel.
-                    Singleton<GameController>.Instance.soundController.GetComponent<Fading>().enabled = true;
+                    GameController.Instance.soundController.GetComponent<Fading>().enabled = true;
 
-                    Singleton<GameController>.Instance.soundController.GetComponent<Fading>().alpha = 0;
-                    float fadeTime = Singleton<GameController>.Instance.soundController.GetComponent<Fading>().BeginFade(1);
+                    GameController.Instance.soundController.GetComponent<Fading>().alpha = 0;
+                    float fadeTime = GameController.Instance.soundController.GetComponent<Fading>().BeginFade(1);
 
                     yield return new WaitForSeconds(fadeTime);
-                    Singleton<GameController>.Instance.soundController.GetComponent<Fading>().enabled = false;
+                    GameController.Instance.soundController.GetComponent<Fading>().enabled = false;
                     uiHandler.mainMenuPanel.SetActive(false);
                     uiHandler.missionSelectionPanel.SetActive(true);
                     exitBtn.SetActive(false);
@@ -134,11 +134,11 @@ public class MainMenuUiController : MonoBehaviour
                 break;
             case 1:
 
-                Singleton<GameController>.Instance.soundController.GetComponent<Fading>().enabled = true;
-                Singleton<GameController>.Instance.soundController.GetComponent<Fading>().alpha = 0;
-                float fadeTime1 = Singleton<GameController>.Instance.soundController.GetComponent<Fading>().BeginFade(1);
+                GameController.Instance.soundController.GetComponent<Fading>().enabled = true;
+                GameController.Instance.soundController.GetComponent<Fading>().alpha = 0;
+                float fadeTime1 = GameController.Instance.soundController.GetComponent<Fading>().BeginFade(1);
                 yield return new WaitForSeconds(fadeTime1);
-                Singleton<GameController>.Instance.soundController.GetComponent<Fading>().enabled = false;
+                GameController.Instance.soundController.GetComponent<Fading>().enabled = false;
                 SpinUI.SetActive(true);
                 uiHandler.backSpin.SetActive(true);
                 IntegrationManager.Instance.UpdateAnalytics("Spin Button", "Click", "True", 1);
@@ -148,22 +148,22 @@ public class MainMenuUiController : MonoBehaviour
 
 
 
-                Singleton<GameController>.Instance.soundController.GetComponent<Fading>().enabled = true;
-                Singleton<GameController>.Instance.soundController.GetComponent<Fading>().alpha = 0;
-                float fadeTime2 = Singleton<GameController>.Instance.soundController.GetComponent<Fading>().BeginFade(1);
+                GameController.Instance.soundController.GetComponent<Fading>().enabled = true;
+                GameController.Instance.soundController.GetComponent<Fading>().alpha = 0;
+                float fadeTime2 = GameController.Instance.soundController.GetComponent<Fading>().BeginFade(1);
                 yield return new WaitForSeconds(fadeTime2);
-                Singleton<GameController>.Instance.soundController.GetComponent<Fading>().enabled = false;
+                GameController.Instance.soundController.GetComponent<Fading>().enabled = false;
                 ExitUI.SetActive(true);
                 IntegrationManager.Instance.SpecialAdsCalling();
                 IntegrationManager.Instance.UpdateAnalytics("Exit Button", "Click", "True", 1);
 
                 break;
             case 8:
-                Singleton<GameController>.Instance.soundController.GetComponent<Fading>().enabled = true;
-                Singleton<GameController>.Instance.soundController.GetComponent<Fading>().alpha = 0;
-                float fadeTime3 = Singleton<GameController>.Instance.soundController.GetComponent<Fading>().BeginFade(1);
+                GameController.Instance.soundController.GetComponent<Fading>().enabled = true;
+                GameController.Instance.soundController.GetComponent<Fading>().alpha = 0;
+                float fadeTime3 = GameController.Instance.soundController.GetComponent<Fading>().BeginFade(1);
                 yield return new WaitForSeconds(fadeTime3);
-                Singleton<GameController>.Instance.soundController.GetComponent<Fading>().enabled = false;
+                GameController.Instance.soundController.GetComponent<Fading>().enabled = false;
                 SettingsUI.SetActive(true);
                 IntegrationManager.Instance.UpdateAnalytics("Settings Button", "Click", "True", 1);
 

@@ -26,9 +26,9 @@ public class TopBarUI : MonoBehaviour {
 
     public void StoreBtnPressed()
     {
-        if (Singleton<GameController>.Instance.soundController != null)
+        if (GameController.Instance.soundController != null)
         {
-            Singleton<GameController>.Instance.soundController.ButtonClick();
+            GameController.Instance.soundController.ButtonClick();
         }
 
         storeUI.SetActive(true);
@@ -47,9 +47,9 @@ public class TopBarUI : MonoBehaviour {
     }
     public void MoreGames()
     {
-        if (Singleton<GameController>.Instance.soundController != null)
+        if (GameController.Instance.soundController != null)
         {
-            Singleton<GameController>.Instance.soundController.ButtonClick();
+            GameController.Instance.soundController.ButtonClick();
         }
 
         MoreGamesPanel.SetActive(true);
@@ -67,9 +67,9 @@ public class TopBarUI : MonoBehaviour {
     public void RateUs()
     {
 
-        if (Singleton<GameController>.Instance.soundController != null)
+        if (GameController.Instance.soundController != null)
         {
-            Singleton<GameController>.Instance.soundController.ButtonClick();
+            GameController.Instance.soundController.ButtonClick();
         }
         // The game is marked as rated before the store page opens, so the rating popup treats it
         // as done even if the player backs out.
@@ -80,9 +80,9 @@ public class TopBarUI : MonoBehaviour {
    
     public void ExitMoreGamePanel()
     {
-        if (Singleton<GameController>.Instance.soundController != null)
+        if (GameController.Instance.soundController != null)
         {
-            Singleton<GameController>.Instance.soundController.ButtonClick();
+            GameController.Instance.soundController.ButtonClick();
         }
         MoreGamesPanel.SetActive(false);
         uiHandler.backMoreGame.SetActive(false);
@@ -90,9 +90,9 @@ public class TopBarUI : MonoBehaviour {
     }
     public void WatchVideo()
     {
-        if (Singleton<GameController>.Instance.soundController != null)
+        if (GameController.Instance.soundController != null)
         {
-            Singleton<GameController>.Instance.soundController.ButtonClick();
+            GameController.Instance.soundController.ButtonClick();
         }
       
         GameObject pop = Instantiate(popUp) as GameObject;

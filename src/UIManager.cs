@@ -76,8 +76,8 @@ public class UIManager : MonoBehaviour
         ChangeSkybox();
         // Cleared on entering play so the main menu opens normally unless a completed mission sets
         // the flag again.
-        Singleton<GameController>.Instance.cameFromLevelCompleted = 0;
-        Singleton<GameController>.Instance.isGameCompleted = false;
+        GameController.Instance.cameFromLevelCompleted = 0;
+        GameController.Instance.isGameCompleted = false;
         MissileCountUI();
     }
 
@@ -166,7 +166,7 @@ public class UIManager : MonoBehaviour
     {
         // After completion the timer stops and input is ignored, so GameOver cannot fire on a
         // finished level.
-        if (Singleton<GameController>.Instance.isGameCompleted)
+        if (GameController.Instance.isGameCompleted)
             return;
 
         if (Input.GetKeyDown(KeyCode.F))
@@ -262,9 +262,9 @@ public class UIManager : MonoBehaviour
     {
         RateUS_Popup.instance.CheckRateUS();
         // Set before the delayed fade so Update stops the timer during the 2 s wait.
-        Singleton<GameController>.Instance.isGameCompleted = true;
+        GameController.Instance.isGameCompleted = true;
         // The main menu opens mission selection next, and a finished tutorial is not played again.
-        Singleton<GameController>.Instance.cameFromLevelCompleted = 1;
+        GameController.Instance.cameFromLevelCompleted = 1;
         if (LevelsDetails.isTutorialLevel)
             PlayerPrefs.SetString("MyTutorial", "Done");
         StartCoroutine(Fading(LevelComppleteUI_Prefab, 2));
@@ -353,12 +353,12 @@ public class UIManager : MonoBehaviour
     {
 
         yield return new WaitForSeconds(val);
-        Singleton<GameController>.Instance.soundController.GetComponent<Fading>().enabled = true;
-        Singleton<GameController>.Instance.soundController.GetComponent<Fading>().alpha = 0;
-        float fadeTime = Singleton<GameController>.Instance.soundController.GetComponent<Fading>().BeginFade(1);
+        GameController.Instance.soundController.GetComponent<Fading>().enabled = true;
+        GameController.Instance.soundController.GetComponent<Fading>().alpha = 0;
+        float fadeTime = GameController.Instance.soundController.GetComponent<Fading>().BeginFade(1);
 
         yield return new WaitForSeconds(fadeTime);
-        Singleton<GameController>.Instance.soundController.GetComponent<Fading>().enabled = false;
+        GameController.Instance.soundController.GetComponent<Fading>().enabled = false;
         GameObject obj = Instantiate(objPrefab) as GameObject;
 
         obj.transform.SetParent(UIParent.transform, false);

@@ -39,8 +39,8 @@ public class GameplayTests
 		Assert.True(Shown("TutorialStep0"));
 
 		Play();
-		Singleton<GameController>.Instance.SelectedMission = 2;
-		Singleton<GameController>.Instance.SelectedLevel = 2;
+		GameController.Instance.SelectedMission = 2;
+		GameController.Instance.SelectedLevel = 2;
 		Reload();
 		Assert.True(Shown("Mission2Level2"));
 		Assert.True(Shown("LevelActive"));
@@ -72,7 +72,7 @@ public class GameplayTests
 		Assert.False(rcc.useAccelerometerForSteer); // the saved buttons scheme
 		Assert.Equal(0.01f, rcc.gyroTiltMultiplier);
 
-		Singleton<GameController>.Instance.SelectedMission = 3; // no level starts by itself
+		GameController.Instance.SelectedMission = 3; // no level starts by itself
 		Reload();
 		Mission mission = Find<MissionHandler>().Missions[0]; // a level that starts on foot
 		mission.Levels[0].LevelGame.GetComponent<LevelProperties>().StartingControls = LevelProperties.MyTypeOfPlayer.Fighter;
@@ -535,13 +535,13 @@ public class GameplayTests
 	public void MissionOrLevelOutOfRangeLeavesEveryMissionOff()
 	{
 		Play();
-		Singleton<GameController>.Instance.SelectedMission = 3;
+		GameController.Instance.SelectedMission = 3;
 		Reload();
 		foreach (string off in new[] { "Mission1", "Mission2", "Mission1Active", "Mission1Deactive", "Mission2Active", "Mission2Deactive", "TutorialLevel" })
 			Assert.False(Shown(off), off);
 		Assert.Null(Find<LevelProperties>());
-		Singleton<GameController>.Instance.SelectedMission = 1;
-		Singleton<GameController>.Instance.SelectedLevel = 3;
+		GameController.Instance.SelectedMission = 1;
+		GameController.Instance.SelectedLevel = 3;
 		Reload();
 		Assert.False(Shown("Mission1") || Shown("Mission2") || Shown("TutorialLevel"));
 		Assert.Null(Find<LevelProperties>());
